@@ -53,7 +53,7 @@ public static class Race
 		{
 			var start = Make("Start" + i);
 			start.transform.position = new Vector3(100 * i, i, 50 * i);
-			start.transform.rotation = Quaternion.Euler(0, 25 * i, 0);
+			start.transform.rotation = Quaternion.Euler(0, 25 * i - 10, 0);
 			return start;
 		}).ToArray();
 		m.LEvels_Rings = Enumerable.Range(1, 14).Select(i => Make("Rings" + i, null, false)).ToArray();

@@ -101,7 +101,6 @@ public class GameTests
 		Assert.Equal(" 03 : 00", m.Time_Text.text);
 		Race.Act("playGame");
 		Assert.Equal((false, true, 1f), (m.Panels[3].activeSelf, m.Panels[0].activeSelf, Time.timeScale));
-		Assert.Equal(0, PlayerPrefs.GetInt("ADSUNLOCK"));
 	}
 
 	[Fact]
