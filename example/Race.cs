@@ -15,7 +15,6 @@ public static class Race
 	public static Level_Loading manager;
 	public static AlphaButtonClickMask pauseButton;
 	public static Transform followCamera;
-	static GameObject glass, instruction;
 	static List<Collider> triggers;
 
 	public static void Main(string[] args)
@@ -40,8 +39,8 @@ public static class Race
 		var hud = Make("HUD");
 		var lifes = Make("Lifes", hud).AddComponent<Text>();
 		lifes.text = "Lifes: 2";
-		glass = Make("GlassPanel", null, false);
-		instruction = Make("InstructionPanel", null, false);
+		var glass = Make("GlassPanel", null, false);
+		var instruction = Make("InstructionPanel", null, false);
 		var m = manager = Make("Manager").AddComponent<Level_Loading>();
 		m.Cars = Enumerable.Range(0, 5).Select(i =>
 		{
@@ -137,9 +136,10 @@ public static class Race
 	static string Line()
 	{
 		var m = manager;
-		var shown = m.Panels.Concat(new[] { m.Setting, m.ColoursPAnel, glass, instruction, m.Sterrringgggggggg }).Where(g => g.activeSelf && (g != m.Sterrringgggggggg || g.GetComponent<Image>().enabled));
+		var checking = m.player.GetComponent<Checking>();
+		var shown = m.Panels.Concat(new[] { m.Setting, m.ColoursPAnel, checking.GlassPanel, checking.Instruction, m.Sterrringgggggggg }).Where(g => g.activeSelf && (g != m.Sterrringgggggggg || g.GetComponent<Image>().enabled));
 		var steering = RCC_Settings.Instance.useAccelerometerForSteering ? "tilt" : RCC_Settings.Instance.useSteeringWheelForSteering ? "wheel" : "buttons";
-		return $"clock{m.Time_Text.text} | {m.player.GetComponent<Checking>().Lifes.text} | shown {Named(shown, g => true)} | timeScale {Time.timeScale}"
+		return $"clock{m.Time_Text.text} | {checking.Lifes.text} | shown {Named(shown, g => true)} | timeScale {Time.timeScale}"
 			+ $" | music {Named(new[] { m.GamePlay, m.GamePlay1, m.GamePlay2 }, g => g.GetComponent<AudioSource>().isPlaying)} | steering {steering}"
 			+ $" | Coins {PlayerPrefs.GetInt("Coins")}, Level{Menu.Level_No} {PlayerPrefs.GetInt("Level" + Menu.Level_No)} | follow camera at {followCamera.position}";
 	}
