@@ -80,14 +80,14 @@ public static class Race
 			triggers.Add(zone.AddComponent<Collider>());
 		}
 
-		// the pause button: top-right corner of a 1920x1080 screen, its pivot at its own top-right corner; left half opaque
+		// the pause button: top-right corner of a 1920x1080 screen, its pivot at its centre; left half opaque
 		var button = Make("PauseButton");
 		var image = button.AddComponent<Image>();
 		var texture = new Texture2D(4, 1);
 		texture.SetPixels(new[] { new Color(1, 1, 1, 1), new Color(1, 1, 1, 1), default, default });
 		image.sprite = new Sprite { texture = texture, rect = new Rect(0, 0, 4, 1) };
-		image.rectTransform.rect = new Rect(-100, -100, 100, 100);
-		image.rectTransform.position = new Vector3(1900, 1060, 0);
+		image.rectTransform.rect = new Rect(-50, -50, 100, 100);
+		image.rectTransform.position = new Vector3(1850, 1010, 0);
 		pauseButton = button.AddComponent<AlphaButtonClickMask>();
 
 		var follow = Make("FollowCamera");

@@ -44,8 +44,8 @@ public class AlphaButtonClickMask : MonoBehaviour, ICanvasRaycastFilter
     {
         Vector2 local;
         RectTransformUtility.ScreenPointToLocalPointInRectangle((RectTransform)_image.transform, sp, eventCamera, out local);
-        Vector2 v2 = new Vector2(local.x / _image.rectTransform.rect.width + 1f,
-                             local.y / _image.rectTransform.rect.height + 1f);
+        Vector2 v2 = new Vector2(local.x / _image.rectTransform.rect.width + _image.rectTransform.pivot.x,
+                             local.y / _image.rectTransform.rect.height + _image.rectTransform.pivot.y);
         Vector2 textCoord = new Vector2(_image.sprite.rect.x + v2.x * _image.sprite.rect.width,
                                     _image.sprite.rect.y + v2.y * _image.sprite.rect.height);
         textCoord.x /= _image.sprite.texture.width;
