@@ -12,9 +12,9 @@ public class EventSystemChecker : MonoBehaviour {
 
     void Awake(){
         if (!FindObjectOfType<EventSystem> ()) {
-            GameObject eventSytem = new GameObject ("EventSystem");
-            eventSytem.AddComponent<EventSystem> ();
-            eventSytem.AddComponent<StandaloneInputModule> ().forceModuleActive = true;
+            GameObject eventSystem = new GameObject ("EventSystem");
+            eventSystem.AddComponent<EventSystem> ();
+            eventSystem.AddComponent<StandaloneInputModule> ().forceModuleActive = true;
         }
     }
 
