@@ -39,7 +39,7 @@ public class GameTests
 		Load(freemode: 1);
 		Assert.Null(GameObject.Find("Stunts"));
 		Assert.StartsWith("DumDum: no active trigger", Race.Act("DumDum"));
-		Assert.Equal(2, Checking.lifessss);
+		Assert.Equal(2, Checking.lives);
 	}
 
 	[Fact]
@@ -109,7 +109,7 @@ public class GameTests
 		var m = Load();
 		foreach (var action in new[] { "DumDum", "10", "pause", "Restart" }) Race.Act(action);
 		Assert.NotSame(m, Race.manager);
-		Assert.Equal((1, " 03 : 00", 2, 1f), (Application.loadedLevel, Race.manager.Time_Text.text, Checking.lifessss, Time.timeScale));
+		Assert.Equal((1, " 03 : 00", 2, 1f), (Application.loadedLevel, Race.manager.Time_Text.text, Checking.lives, Time.timeScale));
 		Race.Act("pause");
 		Race.Act("Home");
 		Assert.Equal((0, 1f), (Application.loadedLevel, Time.timeScale));

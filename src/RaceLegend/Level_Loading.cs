@@ -313,7 +313,7 @@ public class Level_Loading : MonoBehaviour {
             LevelComplete();
             this.enabled = false;
         }
-        if (timeLeft <= 0 || Checking.LevelFail == 1 ||Checking.lifessss==0)
+        if (timeLeft <= 0 || Checking.LevelFail == 1 ||Checking.lives==0)
         {
             LevelFailed();
             this.enabled = false;

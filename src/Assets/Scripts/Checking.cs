@@ -7,11 +7,11 @@ public class Checking : MonoBehaviour {
     public Text Lifes;
     public GameObject GlassPanel;
     public GameObject Instruction;
-    public static int lifessss;
+    public static int lives;
     // Use this for initialization
     void Start()
     {
-         lifessss = 2;
+         lives = 2;
          LevelCompleteCheck = 0;
         LevelFail = 0;
     }
@@ -51,8 +51,8 @@ public class Checking : MonoBehaviour {
         {
             GameObject.Find("Stunts").transform.FindChild("DumDum").transform.gameObject.SetActive(false);
             GlassPanel.SetActive(true);
-            lifessss--;
-            Lifes.text = "Lifes: " + lifessss.ToString();
+            lives--;
+            Lifes.text = "Lifes: " + lives.ToString();
             Invoke("OffPanels", 2);
 
 
@@ -61,8 +61,8 @@ public class Checking : MonoBehaviour {
         {
             GameObject.Find("Stunts").transform.FindChild("DumDum1").transform.gameObject.SetActive(false);
             GlassPanel.SetActive(true);
-            lifessss--;
-            Lifes.text = "Lifes: " + lifessss.ToString();
+            lives--;
+            Lifes.text = "Lifes: " + lives.ToString();
             Invoke("OffPanels", 2);
 
 
