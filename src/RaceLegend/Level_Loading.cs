@@ -17,9 +17,9 @@ public class Level_Loading : MonoBehaviour {
 	public int i,time,co;
 	public int TotalRings;
 	public Text Time_Text,Score_Text;
-	string Temp;
+	string countText;
 
-	private string TiMe=string.Empty;
+	private string timeLeftText=string.Empty;
 	private int MINUTES;
 	private int SECONDS;
 	public float pos;
@@ -304,9 +304,9 @@ public class Level_Loading : MonoBehaviour {
             timeLeft -= Time.deltaTime;
             MINUTES = Mathf.FloorToInt(timeLeft / 60F);
             SECONDS = Mathf.FloorToInt(timeLeft - MINUTES * 60);
-            TiMe = string.Format(" {0:00} : {1:00}", MINUTES, SECONDS);
-            Time_Text.text = TiMe;
-            Temp = count.ToString();
+            timeLeftText = string.Format(" {0:00} : {1:00}", MINUTES, SECONDS);
+            Time_Text.text = timeLeftText;
+            countText = count.ToString();
         }
         if (Checking.LevelCompleteCheck == 1)
         {
