@@ -43,11 +43,11 @@ public class AlphaButtonClickMask : MonoBehaviour, ICanvasRaycastFilter
     public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
     {
         Vector2 local;
-        RectTransformUtility.ScreenPointToLocalPointInRectangle((RectTransform)_image.transform, sp, eventCamera, out local);
-        Vector2 v2 = new Vector2(local.x / _image.rectTransform.rect.width + _image.rectTransform.pivot.x,
-                             local.y / _image.rectTransform.rect.height + _image.rectTransform.pivot.y);
-        Vector2 textCoord = new Vector2(_image.sprite.rect.x + v2.x * _image.sprite.rect.width,
-                                    _image.sprite.rect.y + v2.y * _image.sprite.rect.height);
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(_image.rectTransform, sp, eventCamera, out local);
+        Vector2 normalized = new Vector2(local.x / _image.rectTransform.rect.width + _image.rectTransform.pivot.x,
+                                     local.y / _image.rectTransform.rect.height + _image.rectTransform.pivot.y);
+        Vector2 textCoord = new Vector2(_image.sprite.rect.x + normalized.x * _image.sprite.rect.width,
+                                    _image.sprite.rect.y + normalized.y * _image.sprite.rect.height);
         textCoord.x /= _image.sprite.texture.width;
         textCoord.y /= _image.sprite.texture.height;
         Color color = _image.sprite.texture.GetPixelBilinear(textCoord.x, textCoord.y);
