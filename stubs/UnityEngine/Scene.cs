@@ -49,8 +49,8 @@ namespace UnityEngine
 		public Vector3 position;
 		public Quaternion rotation;
 		internal List<Transform> children = new List<Transform>();
-		Transform up;
-		public Transform parent { get => up; set { up?.children.Remove(this); up = value; value?.children.Add(this); } }
+		Transform parentTransform;
+		public Transform parent { get => parentTransform; set { parentTransform?.children.Remove(this); parentTransform = value; value?.children.Add(this); } }
 		public Vector3 eulerAngles => rotation.eulerAngles;
 		public Transform Find(string name) => children.FirstOrDefault(c => c.gameObject.name == name);
 		[Obsolete] public Transform FindChild(string name) => Find(name);

@@ -96,9 +96,9 @@ namespace UnityEngine
 		{
 			float x = u * width - 0.5f, y = v * height - 0.5f;
 			int i = (int)Math.Floor(x), j = (int)Math.Floor(y);
-			Color P(int px, int py) => pixels[(py % height + height) % height * width + (px % width + width) % width];
-			Color L(Color a, Color b, float t) => new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-			return L(L(P(i, j), P(i + 1, j), x - i), L(P(i, j + 1), P(i + 1, j + 1), x - i), y - j);
+			Color Pixel(int px, int py) => pixels[(py % height + height) % height * width + (px % width + width) % width];
+			Color Lerp(Color a, Color b, float t) => new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
+			return Lerp(Lerp(Pixel(i, j), Pixel(i + 1, j), x - i), Lerp(Pixel(i, j + 1), Pixel(i + 1, j + 1), x - i), y - j);
 		}
 	}
 
