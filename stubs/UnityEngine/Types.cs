@@ -108,7 +108,7 @@ namespace UnityEngine
 		public Rect rect;
 	}
 
-	public class RectTransform : Transform { public Rect rect; public Vector2 pivot { get { return new Vector2(-rect.x / rect.width, -rect.y / rect.height); } } }
+	public class RectTransform : Transform { public Rect rect; public Vector2 pivot => new Vector2(-rect.x / rect.width, -rect.y / rect.height); }
 
 	public static class RectTransformUtility
 	{
